@@ -302,11 +302,11 @@ public class GameController : MonoBehaviour
         if (hasWon)
         {
             // Only ever raised. GetInt gives 0 when the key is missing, so the first win always
-            // saves.
-            int currentLevel = PlayerPrefs.GetInt("CurrentLevel");
+            // saves. "CurrentLevel" holds the chosen scene's name, so progress has its own key.
+            int currentLevel = PlayerPrefs.GetInt("Progress");
             if (currentLevel < levelIndex)
             {
-                PlayerPrefs.SetInt("CurrentLevel", levelIndex);
+                PlayerPrefs.SetInt("Progress", levelIndex);
                 PlayerPrefs.Save();
             }
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves only while canMove and isFroze are both true.
+/// Moves only while canMove is true and isFroze is false.
 /// </summary>
 public class MovingPlateform : MonoBehaviour
 {
@@ -43,7 +43,7 @@ public class MovingPlateform : MonoBehaviour
             return;
         }
 
-        if (!isFroze)
+        if (isFroze)
         {
             return;
         }
@@ -51,10 +51,7 @@ public class MovingPlateform : MonoBehaviour
         // For example, direction (1,0,0) with plateformSpeed 3 gives 3 units per second.
         Vector3 finalDirection = direction * plateformSpeed;        
 
-        transform.Translate(finalDirection * Time.deltaTime);
-
-
-        // type picks a second translation on top of the one above: the x part for horizontal, the
+        // type picks the one translation: the x part for horizontal, the y part for vertical, the
         // full vector for free.
         if (type == PlateformType.horizontalTranslation)
         {
@@ -62,7 +59,7 @@ public class MovingPlateform : MonoBehaviour
         }
         else if (type == PlateformType.verticalTranslation)
         {
-            transform.Translate(new Vector3(finalDirection.y, 0, 0) * Time.deltaTime);
+            transform.Translate(new Vector3(0, finalDirection.y, 0) * Time.deltaTime);
         }
         else
         {

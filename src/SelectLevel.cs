@@ -11,6 +11,13 @@ public class SelectLevel : MonoBehaviour
 
 	private void Start()
 	{
+		// levels[i] opens once level i has been won, so level 1 is always open.
+		progress = PlayerPrefs.GetInt("Progress");
+
+		for (int i = 0; i < levels.Count; i++)
+		{
+			levels[i].interactable = i <= progress;
+		}
 	}
 
 	public void Select(string name)
