@@ -149,6 +149,7 @@ public class JobTests : Play
         Assert.Equal(new[] { 7f, -5f }, new[] { blue.position.x, red.position.x }.Select(x => (float)System.Math.Round(x, 1)));
         Hold(0.3f, KeyCode.Z);
         Assert.True(blue.position.y > 1.5f && red.position.y < 0.6f);
+        Host.Frame();
         Hold(0.1f, KeyCode.Z);
         Assert.Equal(new[] { "Jump" }, Played("BluePlayer"));
         Host.Run(1.5f);
