@@ -192,7 +192,7 @@ public class JobTests : Play
         game.blueLifesCount = 1;
         Hold(4.6f, KeyCode.D);
         Assert.Equal(new[] { "Someone died", "You lose !", "00" }, new[] { Text("Reason"), Text("Status"), Text("BlueLifes") });
-        Assert.False(Find("BluePlayer").activeSelf || Find("RedPlayer").activeSelf);
+        Assert.False(Find("BluePlayer").activeInHierarchy || Find("RedPlayer").activeInHierarchy);
         Host.Run(12f);
         Assert.Equal(new[] { White, White, White }, new[] { "FirstStar", "SecondStar", "ThirdStar" }.Select(n => Get<Image>(n).color));
         Assert.True(Reachable("Restart"));
@@ -287,16 +287,16 @@ public class JobTests : Play
     {
         Started();
         Hold(0.6f, KeyCode.D);
-        Assert.True(Find("Door").activeSelf);
+        Assert.True(Find("Door").activeInHierarchy);
         Hold(0.5f, KeyCode.D);
-        Assert.False(Find("Door").activeSelf);
-        Assert.True(Find("Bridge").activeSelf);
+        Assert.False(Find("Door").activeInHierarchy);
+        Assert.True(Find("Bridge").activeInHierarchy);
         Hold(0.6f, KeyCode.D);
         Host.Run(1.5f);
-        Assert.True(Find("Bridge").activeSelf);
+        Assert.True(Find("Bridge").activeInHierarchy);
         Host.Run(0.3f);
-        Assert.False(Find("Bridge").activeSelf);
-        Assert.True(Find("Light").activeSelf);
+        Assert.False(Find("Bridge").activeInHierarchy);
+        Assert.True(Find("Light").activeInHierarchy);
         Assert.Equal(new[] { "Switch" }, Played("SwitchLight"));
         Hold(0.6f, KeyCode.D);
         float x = X("PlatformHorizontal");
@@ -309,20 +309,20 @@ public class JobTests : Play
         Assert.Equal(y, Find("PlatformVertical").transform.position.y);
         Find("Box").transform.position = new Vector3(5f, 0.5f, 0f);
         Host.Run(0.1f);
-        Assert.True(Find("Door").activeSelf);
+        Assert.True(Find("Door").activeInHierarchy);
     }
 
     [Fact]
     public void LaserGeneratorTogglesOnEachEntry()
     {
         Started();
-        Assert.False(Find("LaserBeam").activeSelf);
+        Assert.False(Find("LaserBeam").activeInHierarchy);
         Hold(3.5f, KeyCode.D);
-        Assert.True(Find("LaserBeam").activeSelf && Get<LaserGenerator>("LaserGenerator").isEnabled);
+        Assert.True(Find("LaserBeam").activeInHierarchy && Get<LaserGenerator>("LaserGenerator").isEnabled);
         Assert.Equal("LaserOn", Get<Renderer>("LaserGenerator").material.name);
         Hold(0.5f, KeyCode.Q);
         Hold(0.5f, KeyCode.D);
-        Assert.False(Find("LaserBeam").activeSelf);
+        Assert.False(Find("LaserBeam").activeInHierarchy);
         Assert.Equal("LaserOff", Get<Renderer>("LaserGenerator").material.name);
         Assert.Equal(new[] { "LaserOn", "LaserOff" }, Played("LaserGenerator"));
     }

@@ -134,9 +134,9 @@ public class RuleTests : Play
             wait.transform.position = new Vector3(22f, 5f, 0f);
             (wait.type, wait.speed) = (type, 1f);
             Host.Run(2.5f);
-            Assert.True((wait.transform.position - far).magnitude < 0.05f, type + " " + wait.transform.position);
+            Assert.True(((Vector2)(wait.transform.position - far)).magnitude < 0.05f, type + " " + wait.transform.position);
             Host.Run(3f);
-            Assert.True((wait.transform.position - new Vector3(22f, 5f, 0f)).magnitude < 0.05f, type + " " + wait.transform.position);
+            Assert.True(((Vector2)(wait.transform.position - new Vector3(22f, 5f, 0f))).magnitude < 0.05f, type + " " + wait.transform.position);
             Host.Run(1f);
         }
     }
@@ -180,10 +180,10 @@ public class RuleTests : Play
         Find("Box").tag = "Untagged";
         Find("Box").transform.position = new Vector3(5f, 0.5f, 0f);
         Host.Run(0.2f);
-        Assert.False(Find("Door").activeSelf);
+        Assert.False(Find("Door").activeInHierarchy);
         Get<ButtonDisableObject>("PlateDoor").disableOnPush = true;
         Host.Frame();
-        Assert.True(Find("Door").activeSelf);
+        Assert.True(Find("Door").activeInHierarchy);
         Find("Box").tag = "Box";
         Find("Box").transform.position = new Vector3(14f, 0.5f, 0f);
         Get<ButtonTriggerPlateform>("PlateFreeze").plateformToActOn = Find("PlatformWait").transform;

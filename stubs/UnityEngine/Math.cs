@@ -22,8 +22,6 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-        public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 
     public struct Vector3
@@ -45,8 +43,6 @@ namespace UnityEngine
         public static Vector3 down => new Vector3(0f, -1f, 0f);
         public static Vector3 left => new Vector3(-1f, 0f, 0f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
-
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -100,7 +96,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random generator = new System.Random();
+        static readonly System.Random generator = new System.Random(0);
 
         // The max is excluded.
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
@@ -118,6 +114,5 @@ namespace UnityEngine
         public static float unscaledDeltaTime => deltaTime;
         public static float fixedDeltaTime => 0.02f;
         public static float time => Host.frame / 60f;
-        public static float timeScale { get; set; } = 1f;
     }
 }
