@@ -1,5 +1,5 @@
-// A plain stand-in for the Unity post-processing stack, not the stack itself: only the switches
-// that the game's scripts set. Nothing is rendered.
+// A plain stand-in for the Unity engine's post-processing stack, not the stack itself: only the
+// switches that the game's scripts set. Nothing is rendered.
 namespace UnityEngine.PostProcessing
 {
     public class PostProcessingBehaviour : MonoBehaviour
