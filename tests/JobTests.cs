@@ -31,6 +31,7 @@ public class JobTests : Play
         Host.Run(2f);
         Assert.True(Get<UI_Fader>("Intro").Alpha == 0f && Get<CanvasGroup>("MenuMainTitle").alpha == 1f);
         Assert.True(Find("MenuMainTitle").GetComponent<RectTransform>().anchoredPosition.y > 250f);
+        Assert.True(Find("Play").GetComponent<RectTransform>().anchoredPosition.x > -5f && Get<CanvasGroup>("Quit").alpha == 1f);
         Assert.True(Reachable("Play") && !Reachable("Audio"));
         Click("Settings");
         Assert.True(Reachable("Audio") && !Reachable("Play"));
