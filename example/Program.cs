@@ -1,6 +1,6 @@
 // The host program: does Unity's part for the game's scripts on the stand-in. It registers the
-// scenes, loads the first one (MainMenu, or the scene named as the argument) and plays frames at
-// 60 a second as typed commands arrive on standard input.
+// scenes, loads the first one, MainMenu, as a build does, and plays frames at 60 a second as
+// typed commands arrive on standard input.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -11,11 +11,11 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    public static void Main(string[] args)
+    public static void Main()
     {
         Host.Reset("playerprefs.txt");
         Scenes.Register();
-        SceneManager.LoadScene(args.Length > 0 ? args[0] : "MainMenu");
+        SceneManager.LoadScene("MainMenu");
         Host.Frame();
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null)
@@ -124,7 +124,7 @@ public static class Program
             {
                 Console.WriteLine("  [" + g.name + "] " + (Host.Reachable(g.GetComponent<Button>()) ? "can be clicked" : "can't be clicked"));
             }
-            if (g.GetComponent<Collider>() != null || g.GetComponent<Renderer>() != null)
+            if (g.GetComponent<Collider>() != null || g.GetComponent<Renderer>() != null || g.GetComponent<Camera>() != null)
             {
                 Material material = g.GetComponent<Renderer>()?.material;
                 Console.WriteLine("  " + g.name + " at " + g.transform.position + (g.transform.eulerAngles.z != 0f ? " z " + g.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture) : "")

@@ -189,8 +189,7 @@ public class JobTests : Play
         Assert.Null(Find("Explosion"));
         Assert.True(game.isTiming);
 
-        game = Started();
-        game.blueLifesCount = 1;
+        Started("Level2");
         Hold(4.6f, KeyCode.D);
         Assert.Equal(new[] { "Someone died", "You lose !", "00" }, new[] { Text("Reason"), Text("Status"), Text("BlueLifes") });
         Assert.False(Find("BluePlayer").activeInHierarchy || Find("RedPlayer").activeInHierarchy);
