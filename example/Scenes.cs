@@ -135,8 +135,7 @@ public static class Scenes
         game.levelIndex = levelIndex;
         game.maxPlayTime = 60f;
         game.timeLineScore = 20f;
-        game.blueLifesCount = levelIndex == 2 ? 1 : 3;
-        game.redLifesCount = levelIndex == 2 ? 1 : 3;
+        game.blueLifesCount = game.redLifesCount = levelIndex == 2 ? 1 : 3;
 
         UI_Fader gameUi = Ui("GameUI", canvas).GetComponent<UI_Fader>();
         Func<string, string, Transform, GameObject> text = (name, caption, parent) =>
