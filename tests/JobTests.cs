@@ -96,6 +96,8 @@ public class JobTests : Play
     [Fact]
     public void OnlyOpenLevelsLoadThroughTheLoadingScene()
     {
+        Load("MainMenu");
+        Assert.False(Host.Click(Get<Button>("Level2")));
         Menu();
         Click("Play");
         Assert.False(Reachable("Level2"));
@@ -128,7 +130,7 @@ public class JobTests : Play
         Assert.Null(Find("TravellingCamera"));
         Assert.Equal(1f, Get<CanvasGroup>("GameUI").alpha);
         Assert.NotNull(Find("GameCamera"));
-        Hold(6f, KeyCode.D);
+        Hold(5.9f, KeyCode.D);
         Assert.Equal(2f, X("BluePlayer"));
         Assert.False(GameController.instance.isTiming);
         Host.Run(1f);

@@ -98,15 +98,8 @@ namespace UnityEngine
             frame++;
             Input.last = Input.held;
             Input.held = new HashSet<KeyCode>(holding);
-            List<MonoBehaviour> scripts = Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
-            foreach (MonoBehaviour s in scripts.Where(s => !s.started))
-            {
-                if (Runs(s))
-                {
-                    s.started = true;
-                    Send(s, "Start");
-                }
-            }
+            List<MonoBehaviour> scripts = Scripts();
+            Begin(scripts);
             invokes.RemoveAll(i => !i.owner);
             foreach (Invoke call in invokes.Where(i => frame >= i.frame).ToList())
             {
@@ -153,8 +146,20 @@ namespace UnityEngine
             }
         }
 
+        static List<MonoBehaviour> Scripts() => Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+
+        // Sends Start once to each script that runs and hasn't started.
+        static void Begin(List<MonoBehaviour> scripts)
+        {
+            foreach (MonoBehaviour s in scripts.Where(s => !s.started && Runs(s)))
+            {
+                s.started = true;
+                Send(s, "Start");
+            }
+        }
+
         // Destroys every object not kept by DontDestroyOnLoad, builds the scene, wakes what it
-        // made, and sends OnLevelWasLoaded to every live script.
+        // made, sends OnLevelWasLoaded to every live script, then starts them before any input.
         static void Load(string name)
         {
             pendingScene = null;
@@ -168,10 +173,11 @@ namespace UnityEngine
             List<MonoBehaviour> made = waking;
             waking = null;
             made.ForEach(Wake);
-            foreach (MonoBehaviour s in Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(Runs).ToList())
+            foreach (MonoBehaviour s in Scripts().Where(Runs))
             {
                 Send(s, "OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(name));
             }
+            Begin(Scripts());
         }
 
         internal static bool Knows(string name)
