@@ -229,21 +229,21 @@ public class GameController : MonoBehaviour
 
         float bestTimeValue = 0f;
 
-        // Lower is better. The key is the same for every level and is written whether the level
-        // was won or lost.
-        if (PlayerPrefs.HasKey("BestTime"))
+        // Lower is better. Each level has its own key, and only a won level's time is written.
+        string bestTimeKey = "BestTime" + levelIndex;
+        if (hasWon && PlayerPrefs.HasKey(bestTimeKey))
         {
-            bestTimeValue = PlayerPrefs.GetFloat("BestTime");
+            bestTimeValue = PlayerPrefs.GetFloat(bestTimeKey);
 
             if (currentTime < bestTimeValue)
             {
-                PlayerPrefs.SetFloat("BestTime", currentTime);
+                PlayerPrefs.SetFloat(bestTimeKey, currentTime);
                 PlayerPrefs.Save();
             }
         }
-        else
+        else if (hasWon)
         {
-            PlayerPrefs.SetFloat("BestTime", currentTime);
+            PlayerPrefs.SetFloat(bestTimeKey, currentTime);
             PlayerPrefs.Save();
         }
 
@@ -278,7 +278,7 @@ public class GameController : MonoBehaviour
         }
 
         // Read again so the display shows a record that was just set.
-        bestTimeValue = PlayerPrefs.GetFloat("BestTime");
+        bestTimeValue = PlayerPrefs.GetFloat(bestTimeKey);
 
         // Minutes and seconds, for example 125.7 s shows as "02 : 05".
         yourTime.text = Mathf.Floor(currentTime / 60f).ToString("00") + " : " + Mathf.Floor(currentTime % 60f).ToString("00");

@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 public class SceneLoader : MonoBehaviour
 {
     public bool canLoad;
+    public AsyncOperation async;
 
     public void Load(string name)
     {
@@ -19,13 +20,13 @@ public class SceneLoader : MonoBehaviour
 
     IEnumerator asyncLoader(string name, bool autoLoad) 
     {
-        AsyncOperation async = SceneManager.LoadSceneAsync(name);
+        async = SceneManager.LoadSceneAsync(name);
         async.allowSceneActivation = autoLoad;
 
         while (!async.isDone)
         {
             // Progress stops at 0.9 while activation is held back, and canLoad marks that point.
-            // With autoLoad false, isDone stays false, so this loop keeps running.
+            // With autoLoad false, the scene activates once async.allowSceneActivation is set.
             if(async.progress == 0.9f)
             {
                 canLoad = true;

@@ -40,7 +40,7 @@ public class UI_Blink : MonoBehaviour
     public void MakeDisabled()
     {
         isActive = false;
-        StopCoroutine(Fade());
+        StopAllCoroutines();
     }
 
     private void Generate()

@@ -73,7 +73,7 @@ public class UI_Fader : MonoBehaviour
 			// Stepping stops only once alpha equals exactly 1.
 			if(cg.alpha != 1)
 			{
-				cg.alpha += fadeSpeed * Time.fixedDeltaTime;
+				cg.alpha += fadeSpeed * Time.deltaTime;
 			} else
 			{
 				isFadingIn = false;
@@ -84,7 +84,7 @@ public class UI_Fader : MonoBehaviour
 		{
 			if (cg.alpha != 0)
 			{
-				cg.alpha -= fadeSpeed * Time.fixedDeltaTime;
+				cg.alpha -= fadeSpeed * Time.deltaTime;
 			}
 			else
 			{

@@ -197,6 +197,7 @@ public class JobTests : Play
         Assert.False(Find("BluePlayer").activeInHierarchy || Find("RedPlayer").activeInHierarchy);
         Host.Run(12f);
         Assert.Equal(new[] { White, White, White }, new[] { "FirstStar", "SecondStar", "ThirdStar" }.Select(n => Get<Image>(n).color));
+        Assert.Equal("00 : 00", Text("BestTime"));
         Assert.True(Reachable("Restart"));
     }
 

@@ -24,7 +24,7 @@ public class RuleTests : Play
     [Fact]
     public void BestTimeKeepsTheLowestAndStarsNeedStrictTimeAndEveryLaser()
     {
-        PlayerPrefs.SetFloat("BestTime", 0.5f);
+        PlayerPrefs.SetFloat("BestTime1", 0.5f);
         PlayerPrefs.SetInt("Progress", 2);
         GameController game = Started();
         Host.Run(1f);
@@ -34,14 +34,14 @@ public class RuleTests : Play
         Host.Run(12f);
         Assert.Equal(new[] { Yellow, White, Yellow }, new[] { "FirstStar", "SecondStar", "ThirdStar" }.Select(n => Get<Image>(n).color));
         Assert.Equal(new[] { "00 : 01", "00 : 00" }, new[] { Text("YourTime"), Text("BestTime") });
-        Assert.Equal(new object[] { 0.5f, 2 }, new object[] { PlayerPrefs.GetFloat("BestTime"), PlayerPrefs.GetInt("Progress") });
+        Assert.Equal(new object[] { 0.5f, 2 }, new object[] { PlayerPrefs.GetFloat("BestTime1"), PlayerPrefs.GetInt("Progress") });
 
-        PlayerPrefs.SetFloat("BestTime", 100f);
+        PlayerPrefs.SetFloat("BestTime2", 100f);
         game = Started("Level2");
         Host.Run(1f);
         game.MakeLoseByOutofTime();
         Host.Run(12f);
-        Assert.Equal(game.currentTime, PlayerPrefs.GetFloat("BestTime"));
+        Assert.Equal(new[] { 0.5f, 100f }, new[] { PlayerPrefs.GetFloat("BestTime1"), PlayerPrefs.GetFloat("BestTime2") });
         Assert.Equal(2, PlayerPrefs.GetInt("Progress"));
     }
 
@@ -64,14 +64,14 @@ public class RuleTests : Play
         fader.FadeIn(1f);
         Host.Run(10f / 60f);
         fader.FadeIn(5f);
-        Host.Run(30f / 60f);
+        Host.Run(38f / 60f);
         Assert.Equal(0.8f, fader.Alpha, 3);
-        Host.Run(12f / 60f);
+        Host.Run(14f / 60f);
         Assert.True(fader.Alpha == 1f && !fader.isFadingIn);
         fader.FadeIn(1f);
         fader.FadeOut(2f);
         Assert.False(fader.isFadingIn);
-        Host.Run(27f / 60f);
+        Host.Run(32f / 60f);
         Assert.True(fader.Alpha == 0f && !fader.isFadingOut);
     }
 
@@ -205,5 +205,8 @@ public class RuleTests : Play
         Host.Run(0.5f);
         Assert.True(loader.canLoad);
         Assert.Equal("LoadScene", Host.scene);
+        loader.async.allowSceneActivation = true;
+        Host.Run(0.1f);
+        Assert.Equal("MainMenu", Host.scene);
     }
 }

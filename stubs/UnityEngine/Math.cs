@@ -112,7 +112,7 @@ namespace UnityEngine
     {
         public static float deltaTime => 1f / 60f;
         public static float unscaledDeltaTime => deltaTime;
-        public static float fixedDeltaTime => 0.02f;
+        internal static float fixedDeltaTime => 0.02f;
         public static float time => Host.frame / 60f;
     }
 }
